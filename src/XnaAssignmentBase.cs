@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System.IO;
-using Microsoft.Xna.Framework.Storage;
 
 
 
@@ -166,7 +165,6 @@ namespace XnaAssignments
         private GraphicsDeviceManager m_GraphicsManager;
         private GraphicsDeviceManager GraphicsManager { get { return m_GraphicsManager; } }
         private BasicEffect m_BasicEffect;
-        private EffectPool m_EffectPool;
         //texture table to store loaded textures
         private TextureTable m_TexTable;
 
@@ -189,6 +187,8 @@ namespace XnaAssignments
         //Vertices for Ball and Rectangle
         private static VertexPositionColorTexture[] mCircleVertices;
         private static VertexPositionColorTexture[] mRecVertex;
+        //fan triangles as a list: triangle i is (0, i+1, i+2)
+        private static short[] mFanIndices;
 
         //gamepad inside of base to be used for project 8
         private static MyGamePadStruct m_MyGamePad = new MyGamePadStruct(0);
@@ -446,6 +446,14 @@ namespace XnaAssignments
             base.LoadContent();
         }
 
+        // Called when the game ends: the textures, then the sound banks and engine, are released.
+        protected override void UnloadContent()
+        {
+            DisposeTextures();
+            SoundManager.Shutdown();
+            base.UnloadContent();
+        }
+
         // Called to set up the window, the world coordinates and the effects.
         protected override void Initialize()
         {
@@ -473,6 +481,7 @@ namespace XnaAssignments
 
             m_GraphicsManager.PreferredBackBufferWidth = AppWindowWidth;
             m_GraphicsManager.PreferredBackBufferHeight = AppWindowHeight;
+            m_GraphicsManager.PreferMultiSampling = true;
             m_GraphicsManager.ApplyChanges();
 
             m_DrawViewport = new Viewport();
@@ -482,23 +491,14 @@ namespace XnaAssignments
 
             // With the depth buffer off, draw order alone decides what is on top. Later draws
             // cover earlier ones.
-            GraphicsManager.GraphicsDevice.RenderState.DepthBufferEnable = false;
-            GraphicsManager.GraphicsDevice.RenderState.MultiSampleAntiAlias = true;
+            GraphicsManager.GraphicsDevice.DepthStencilState = DepthStencilState.None;
             // No culling, so shapes show whether their vertices wind clockwise or
-            // counter-clockwise.
-            GraphicsManager.GraphicsDevice.RenderState.CullMode = CullMode.None;
-            GraphicsManager.GraphicsDevice.RenderState.FillMode = FillMode.Solid;
-            GraphicsManager.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            GraphicsManager.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            GraphicsManager.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-            GraphicsManager.GraphicsDevice.RenderState.BlendFunction = BlendFunction.Add;
+            // counter-clockwise. Solid fill.
+            GraphicsManager.GraphicsDevice.RasterizerState = RasterizerState.CullNone;
+            // Alpha blending: SourceAlpha, InverseSourceAlpha, Add.
+            GraphicsManager.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
-            GraphicsManager.GraphicsDevice.VertexDeclaration = new VertexDeclaration(
-                m_GraphicsManager.GraphicsDevice,
-                VertexPositionColorTexture.VertexElements
-            );
-            m_EffectPool = new EffectPool();
-            m_BasicEffect = new BasicEffect(m_GraphicsManager.GraphicsDevice, m_EffectPool);
+            m_BasicEffect = new BasicEffect(m_GraphicsManager.GraphicsDevice);
             m_BasicEffect.VertexColorEnabled = true;
             m_BasicEffect.LightingEnabled = false;
 
@@ -515,7 +515,7 @@ namespace XnaAssignments
             m_BasicEffect.World = Matrix.Identity;
             // Projection stays identity because the view already produces clip-space coordinates.
             m_BasicEffect.Projection = Matrix.Identity;
-            m_BasicEffect.CommitChanges();
+            m_BasicEffect.CurrentTechnique.Passes[0].Apply();
 
             //project 8 sound initialize
             SoundManager.Initialize();
@@ -540,13 +540,13 @@ namespace XnaAssignments
             base.Update(gameTime);
 
             //here we poll the user for input and update the screen
-            TimeSpan t = gameTime.TotalRealTime;
+            TimeSpan t = gameTime.TotalGameTime;
             // Input polling and UpdateWorld run at most once every 25 ms, about 40 times a second,
             // however fast frames come. The time stamp is set before the work, so the period is
             // measured from start to start.
             if ((t.TotalMilliseconds - m_LastTimeStamp) > UPDATE_PERIOD)
             {
-                m_LastTimeStamp = gameTime.TotalRealTime.TotalMilliseconds;
+                m_LastTimeStamp = gameTime.TotalGameTime.TotalMilliseconds;
                 UpdateGamePadState();
                 UpdateWorld();
             }
@@ -562,17 +562,10 @@ namespace XnaAssignments
         //batching together sprites and font into one paice
         private void LocalDraw()
         {
-            m_BasicEffect.Begin();
-            m_BasicEffect.Techniques[0].Passes[0].Begin();
 
             // clear the new frame
             GraphicsManager.GraphicsDevice.Viewport = m_DrawViewport;
             GraphicsManager.GraphicsDevice.Clear(m_BackgroundColor);
-            GraphicsManager.GraphicsDevice.VertexDeclaration = new VertexDeclaration
-                (
-                    m_GraphicsManager.GraphicsDevice,
-                      VertexPositionColorTexture.VertexElements
-                );
 
             //drawing the rectangle polygon
             if (m_BackgroundTexture != null)
@@ -586,10 +579,8 @@ namespace XnaAssignments
 
             //method called to draw graphics to the screen
             DrawWorld();
-            // The effect pass is ended before the sprite batch begins, so the status text is drawn
-            // outside the effect and over the shapes.
-            m_BasicEffect.Techniques[0].Passes[0].End();
-            m_BasicEffect.End();
+            // The status text is drawn after the shapes, by the sprite batch's own effect, so it
+            // lies over them.
 
 
             //loading the font
@@ -597,7 +588,8 @@ namespace XnaAssignments
             if (sm_GraphicsAccess.m_LabelFont != null)
             {
                 //font is drawn here
-                m_DrawFont.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+                // The batch leaves its states on the device: the shapes' own, for the next frame.
+                m_DrawFont.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, DepthStencilState.None, RasterizerState.CullNone);
 
                 //lables the top and bottom echo font to say status for the label
                 if (m_TopStatus != null)
@@ -672,7 +664,7 @@ namespace XnaAssignments
             }
 
             // program changes to XForm and Shader Var
-            m_BasicEffect.CommitChanges();
+            m_BasicEffect.CurrentTechnique.Passes[0].Apply();
         }
 
 
@@ -682,7 +674,7 @@ namespace XnaAssignments
             m_BasicEffect.Texture = null;
             m_BasicEffect.TextureEnabled = false;
             m_BasicEffect.VertexColorEnabled = true;
-            m_BasicEffect.CommitChanges();
+            m_BasicEffect.CurrentTechnique.Passes[0].Apply();
         }
         //structures used for rotation, translation, and more
         private void SetWorldXform(Vector2 scale, float rotateInDegree, Vector2 translate, Vector2 pivot)
@@ -696,14 +688,14 @@ namespace XnaAssignments
             Matrix r = Matrix.CreateRotationZ((float)(rotateInDegree * (Math.PI / 180.0)));
             s = Matrix.CreateScale(scale.X, scale.Y, 1);
             m_BasicEffect.World = t * s * r * t2;
-            m_BasicEffect.CommitChanges();
+            m_BasicEffect.CurrentTechnique.Passes[0].Apply();
         }
 
         // restores the world transform to identity
         private void RestorWorldXform()
         {
             m_BasicEffect.World = Matrix.Identity;
-            m_BasicEffect.CommitChanges();
+            m_BasicEffect.CurrentTechnique.Passes[0].Apply();
         }
 
         //disposes the content manager and the textures it has loaded
@@ -742,6 +734,14 @@ namespace XnaAssignments
                 mCircleVertices[i + 1].TextureCoordinate = new Vector2((x + 1) * 0.5f, 1.0f - (y + 1) * 0.5f);
             }
             mCircleVertices[38] = mCircleVertices[1];
+
+            // The same fan's triangles as a list, (0, i+1, i+2); the rectangle uses the first four.
+            mFanIndices = new short[NUM_CIRCLE_POINTS * 3];
+            for (int i = 0; i < NUM_CIRCLE_POINTS; i++)
+            {
+                mFanIndices[i * 3 + 1] = (short)(i + 1);
+                mFanIndices[i * 3 + 2] = (short)(i + 2);
+            }
         }
 
         //rectangle has texture coordinates
@@ -788,8 +788,8 @@ namespace XnaAssignments
 
             sm_GraphicsAccess.SetXform(new Vector2(radius, radius), rot, at);
             sm_GraphicsAccess.EnableTexture(texName);
-            sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserPrimitives(
-                PrimitiveType.TriangleFan, mCircleVertices, 0, NUM_CIRCLE_POINTS);
+            sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserIndexedPrimitives(
+                PrimitiveType.TriangleList, mCircleVertices, 0, mCircleVertices.Length, mFanIndices, 0, NUM_CIRCLE_POINTS);
         }
 
         //draws the interior of the rectangle is centered
@@ -828,8 +828,8 @@ namespace XnaAssignments
                 mRecVertex[0].Color = centerColor;
                 sm_GraphicsAccess.SetXform(scale, deg, pa);
                 sm_GraphicsAccess.EnableTexture(texName);
-                sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserPrimitives(
-                    PrimitiveType.TriangleFan, mRecVertex, 0, NUM_RECTANGLE_POINTS);
+                sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserIndexedPrimitives(
+                    PrimitiveType.TriangleList, mRecVertex, 0, mRecVertex.Length, mFanIndices, 0, NUM_RECTANGLE_POINTS);
             }
         }
 
@@ -847,8 +847,8 @@ namespace XnaAssignments
             center.X -= 0.5f;
             sm_GraphicsAccess.SetWorldXform(new Vector2(xWidth, yHeight), rot, center, new Vector2(0.5f, 0));
             sm_GraphicsAccess.EnableTexture(texName);
-            sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserPrimitives(
-                PrimitiveType.TriangleFan, mRecVertex, 0, NUM_RECTANGLE_POINTS);
+            sm_GraphicsAccess.GraphicsManager.GraphicsDevice.DrawUserIndexedPrimitives(
+                PrimitiveType.TriangleList, mRecVertex, 0, mRecVertex.Length, mFanIndices, 0, NUM_RECTANGLE_POINTS);
         }
 
         //brings in top status
