@@ -3,7 +3,8 @@ using Microsoft.Xna.Framework;
 namespace XnaAssignments
 {
     // An example assignment: a few shapes, a circle moved by the left thumbstick (the arrow
-    // keys), the world limits and the stick on the status lines; Back (Q) exits.
+    // keys), the world limits and the stick on the status lines; A and B play a low and a high
+    // tone; Back (Q) exits.
     public class ExampleAssignment : XnaAssignmentBase
     {
         private const float BallRadius = 3;
@@ -22,6 +23,12 @@ namespace XnaAssignments
         {
             if (GamePad.ButtonBackClicked())
                 Exit();
+
+            // a cue clicked while another plays waits its turn
+            if (GamePad.ButtonAClicked())
+                PlayACue(0.5f, "Low");
+            if (GamePad.ButtonBClicked())
+                PlayACue(0.5f, "High");
 
             // the whole circle stays inside the world
             Vector2 edge = new Vector2(BallRadius, BallRadius);

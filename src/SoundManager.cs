@@ -112,8 +112,8 @@ namespace XnaAssignments
         {
             //<Defini Audio Resources Path>
             string m_AudioFilename = "GameAudio";
-            string m_PCResourcePath = "Resources\\Audio\\";
-            string m_XBoxResourcePath = "Content\\" + m_PCResourcePath;
+            string m_PCResourcePath = "Resources/Audio/";
+            string m_XBoxResourcePath = "Content/" + m_PCResourcePath;
             const string m_FourColAudio = ".xgs";
             string m_Path = null;
             string m_PCFile = m_PCResourcePath + m_AudioFilename + m_FourColAudio;

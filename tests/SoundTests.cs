@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+
+namespace XnaAssignments.Tests
+{
+    // On the example's XACT files, loaded by the game's Initialize through SoundManager.Initialize.
+    public class SoundTests
+    {
+        // SoundManager keeps its queue to itself; the tests look at it to see what waits and plays.
+        private static List<SoundManager.SoundFragment> Queue()
+        {
+            return (List<SoundManager.SoundFragment>)typeof(SoundManager)
+                .GetField("m_SoundFragments", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Fact]
+        public void CuesPlayOneAtATimeAndEachExpiresAfterItsLength()
+        {
+            TestAssignment.Run(game =>
+            {
+                List<SoundManager.SoundFragment> queue = Queue();
+                XnaAssignmentBase.PlayACue(0.1f, "Low");   // 4 Update calls
+                XnaAssignmentBase.PlayACue(0.5f, "High");  // 20 Update calls
+                Assert.Equal(2, queue.Count);
+                SoundManager.SoundFragment low = queue[0], high = queue[1];
+                Assert.True(low.isPlaying());
+                Assert.False(high.isPlaying());
+
+                for (int i = 0; i < 4; i++)
+                    SoundManager.Update();
+                Assert.Equal(new[] { high }, queue);
+                Assert.False(high.isPlaying());
+                SoundManager.Update();
+                Assert.True(high.isPlaying());
+                for (int i = 0; i < 20; i++)
+                    SoundManager.Update();
+                Assert.Empty(queue);
+            });
+        }
+
+        [Fact]
+        public void ACueThatWaitsLongerThanItsLengthIsDropped()
+        {
+            TestAssignment.Run(game =>
+            {
+                List<SoundManager.SoundFragment> queue = Queue();
+                XnaAssignmentBase.PlayACue(0.5f, "Low");    // 20 Update calls
+                XnaAssignmentBase.PlayACue(0.05f, "High");  // 2 Update calls
+                SoundManager.SoundFragment low = queue[0], high = queue[1];
+
+                SoundManager.Update();
+                SoundManager.Update();
+                Assert.Equal(new[] { low, high }, queue);
+                SoundManager.Update();
+                Assert.Equal(new[] { low }, queue);
+                Assert.False(high.isPlaying());
+                for (int i = 0; i < 17; i++)
+                    SoundManager.Update();
+                Assert.Empty(queue);
+            });
+        }
+    }
+}
