@@ -562,7 +562,6 @@ namespace XnaAssignments
         //batching together sprites and font into one paice
         private void LocalDraw()
         {
-
             // clear the new frame
             GraphicsManager.GraphicsDevice.Viewport = m_DrawViewport;
             GraphicsManager.GraphicsDevice.Clear(m_BackgroundColor);
