@@ -22,7 +22,7 @@ namespace XnaAssignments
             public static SoundBank m_SoundBank;
             private int m_Count;
             private int m_Differential;
-            private const int SecondToCount = 40;
+            private const int SecondToCount = 60;
             string m_CueName;
             Cue m_Cue = null;
             public bool isPlaying()
@@ -31,8 +31,8 @@ namespace XnaAssignments
             }
             public SoundFragment(float lengthInSec, string name)
             {
-                // Length becomes a count of Update calls at 40 per second, so 1.5 s gives 60. A
-                // length of zero or less expires on the first Update.
+                // Length becomes a count of Update calls at 60 per second, the game's fixed step,
+                // so 1.5 s gives 90. A length of zero or less expires on the first Update.
                 m_Count = (int)(SecondToCount * lengthInSec);
                 m_Differential = 0;
                 m_Cue = null;
@@ -57,8 +57,8 @@ namespace XnaAssignments
                 }
 
                 // A fragment that has waited more Update calls than its own length without
-                // starting is dropped unplayed. With 0.5 s, Count is 20, so it is dropped on the
-                // 21st waiting call.
+                // starting is dropped unplayed. With 0.5 s, Count is 30, so it is dropped on the
+                // 31st waiting call.
                 return m_Count <= 0 || m_Differential > m_Count;
             }
             public void PlayCue()

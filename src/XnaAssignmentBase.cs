@@ -331,7 +331,7 @@ namespace XnaAssignments
 
             if (m_MyGamePad.Buttons.LeftShoulder == ButtonState.Released)
             {
-                m_MyGamePad.Buttons.LeftShoulder = Keyboard.GetState().IsKeyDown(Keys.Y) ? ButtonState.Pressed : ButtonState.Released;
+                m_MyGamePad.Buttons.LeftShoulder = Keyboard.GetState().IsKeyDown(Keys.T) ? ButtonState.Pressed : ButtonState.Released;
             }
 
             if (m_MyGamePad.Buttons.RightShoulder == ButtonState.Released)

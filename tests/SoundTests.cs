@@ -20,20 +20,20 @@ namespace XnaAssignments.Tests
             TestAssignment.Run(game =>
             {
                 List<SoundManager.SoundFragment> queue = Queue();
-                XnaAssignmentBase.PlayACue(0.1f, "Low");   // 4 Update calls
-                XnaAssignmentBase.PlayACue(0.5f, "High");  // 20 Update calls
+                XnaAssignmentBase.PlayACue(0.1f, "Low");   // 6 Update calls, at the game's 60 a second
+                XnaAssignmentBase.PlayACue(0.5f, "High");  // 30 Update calls
                 Assert.Equal(2, queue.Count);
                 SoundManager.SoundFragment low = queue[0], high = queue[1];
                 Assert.True(low.isPlaying());
                 Assert.False(high.isPlaying());
 
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 6; i++)
                     SoundManager.Update();
                 Assert.Equal(new[] { high }, queue);
                 Assert.False(high.isPlaying());
                 SoundManager.Update();
                 Assert.True(high.isPlaying());
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < 30; i++)
                     SoundManager.Update();
                 Assert.Empty(queue);
             });
@@ -45,17 +45,18 @@ namespace XnaAssignments.Tests
             TestAssignment.Run(game =>
             {
                 List<SoundManager.SoundFragment> queue = Queue();
-                XnaAssignmentBase.PlayACue(0.5f, "Low");    // 20 Update calls
-                XnaAssignmentBase.PlayACue(0.05f, "High");  // 2 Update calls
+                XnaAssignmentBase.PlayACue(0.5f, "Low");    // 30 Update calls
+                XnaAssignmentBase.PlayACue(0.05f, "High");  // 3 Update calls
                 SoundManager.SoundFragment low = queue[0], high = queue[1];
 
+                SoundManager.Update();
                 SoundManager.Update();
                 SoundManager.Update();
                 Assert.Equal(new[] { low, high }, queue);
                 SoundManager.Update();
                 Assert.Equal(new[] { low }, queue);
                 Assert.False(high.isPlaying());
-                for (int i = 0; i < 17; i++)
+                for (int i = 0; i < 26; i++)
                     SoundManager.Update();
                 Assert.Empty(queue);
             });
