@@ -190,7 +190,7 @@ namespace XnaAssignments
         //fan triangles as a list: triangle i is (0, i+1, i+2)
         private static short[] mFanIndices;
 
-        //gamepad inside of base to be used for project 8
+        //gamepad inside of base
         private static MyGamePadStruct m_MyGamePad = new MyGamePadStruct(0);
         public static void SetGamePadVibration(PlayerIndex index, float a, float b)
         {
@@ -198,7 +198,7 @@ namespace XnaAssignments
             m_MyGamePad.m_VibrationB = b;
         }
 
-        //1) members for GamePad structure
+        //members for GamePad structure
         public struct MyButtons
         {
             public ButtonState A;
@@ -244,7 +244,7 @@ namespace XnaAssignments
             // the stored strengths are kept but not applied.
             if (state.IsConnected)
             {
-                //2) update Buttons using XNA Gamepad
+                //update Buttons using XNA Gamepad
                 m_MyGamePad.Buttons.A = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.A;
                 m_MyGamePad.Buttons.B = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.B;
                 m_MyGamePad.Buttons.X = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.X;
@@ -256,17 +256,17 @@ namespace XnaAssignments
                 m_MyGamePad.Buttons.LeftStick = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.LeftStick;
                 m_MyGamePad.Buttons.RightStick = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.RightStick;
 
-                //3) update DPad using XNA Gamepad
+                //update DPad using XNA Gamepad
                 m_MyGamePad.Dpad.Up = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Up;
                 m_MyGamePad.Dpad.Down = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Down;
                 m_MyGamePad.Dpad.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Left;
                 m_MyGamePad.Dpad.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Right;
 
-                //4) update ThumbSticks using XNA Gamepad
+                //update ThumbSticks using XNA Gamepad
                 m_MyGamePad.ThumbSticks.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).ThumbSticks.Left;
                 m_MyGamePad.ThumbSticks.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).ThumbSticks.Right;
 
-                //5) update Triggers using XNA Gamepad
+                //update Triggers using XNA Gamepad
                 m_MyGamePad.Triggers.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Triggers.Left;
                 m_MyGamePad.Triggers.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Triggers.Right;
 
@@ -517,7 +517,7 @@ namespace XnaAssignments
             m_BasicEffect.Projection = Matrix.Identity;
             m_BasicEffect.CurrentTechnique.Passes[0].Apply();
 
-            //project 8 sound initialize
+            //sound initialize
             SoundManager.Initialize();
 
             // The shape vertices must exist before InitializeWorld runs, in case a subclass draws
@@ -551,7 +551,6 @@ namespace XnaAssignments
                 UpdateWorld();
             }
 
-            //method called for project 8
             SoundManager.Update();
         }
         #endregion
