@@ -245,30 +245,30 @@ namespace XnaAssignments
             if (state.IsConnected)
             {
                 //update Buttons using XNA Gamepad
-                m_MyGamePad.Buttons.A = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.A;
-                m_MyGamePad.Buttons.B = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.B;
-                m_MyGamePad.Buttons.X = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.X;
-                m_MyGamePad.Buttons.Y = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.Y;
-                m_MyGamePad.Buttons.Back = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.Back;
-                m_MyGamePad.Buttons.Start = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.Start;
-                m_MyGamePad.Buttons.LeftShoulder = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.LeftShoulder;
-                m_MyGamePad.Buttons.RightShoulder = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.RightShoulder;
-                m_MyGamePad.Buttons.LeftStick = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.LeftStick;
-                m_MyGamePad.Buttons.RightStick = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Buttons.RightStick;
+                m_MyGamePad.Buttons.A = state.Buttons.A;
+                m_MyGamePad.Buttons.B = state.Buttons.B;
+                m_MyGamePad.Buttons.X = state.Buttons.X;
+                m_MyGamePad.Buttons.Y = state.Buttons.Y;
+                m_MyGamePad.Buttons.Back = state.Buttons.Back;
+                m_MyGamePad.Buttons.Start = state.Buttons.Start;
+                m_MyGamePad.Buttons.LeftShoulder = state.Buttons.LeftShoulder;
+                m_MyGamePad.Buttons.RightShoulder = state.Buttons.RightShoulder;
+                m_MyGamePad.Buttons.LeftStick = state.Buttons.LeftStick;
+                m_MyGamePad.Buttons.RightStick = state.Buttons.RightStick;
 
                 //update DPad using XNA Gamepad
-                m_MyGamePad.Dpad.Up = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Up;
-                m_MyGamePad.Dpad.Down = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Down;
-                m_MyGamePad.Dpad.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Left;
-                m_MyGamePad.Dpad.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).DPad.Right;
+                m_MyGamePad.Dpad.Up = state.DPad.Up;
+                m_MyGamePad.Dpad.Down = state.DPad.Down;
+                m_MyGamePad.Dpad.Left = state.DPad.Left;
+                m_MyGamePad.Dpad.Right = state.DPad.Right;
 
                 //update ThumbSticks using XNA Gamepad
-                m_MyGamePad.ThumbSticks.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).ThumbSticks.Left;
-                m_MyGamePad.ThumbSticks.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).ThumbSticks.Right;
+                m_MyGamePad.ThumbSticks.Left = state.ThumbSticks.Left;
+                m_MyGamePad.ThumbSticks.Right = state.ThumbSticks.Right;
 
                 //update Triggers using XNA Gamepad
-                m_MyGamePad.Triggers.Left = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Triggers.Left;
-                m_MyGamePad.Triggers.Right = Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.One).Triggers.Right;
+                m_MyGamePad.Triggers.Left = state.Triggers.Left;
+                m_MyGamePad.Triggers.Right = state.Triggers.Right;
 
                 Microsoft.Xna.Framework.Input.GamePad.SetVibration(PlayerIndex.One, m_MyGamePad.m_VibrationA, m_MyGamePad.m_VibrationB);
             }
