@@ -83,9 +83,7 @@ namespace XnaAssignments
         {
             if (m_Engine == null) return;
 
-            SoundFragment s = new SoundFragment(lengthInSec, name);
-
-            m_SoundFragments.Add(s);
+            m_SoundFragments.Add(new SoundFragment(lengthInSec, name));
             StartTheFront();
         }
 

@@ -128,7 +128,7 @@ namespace XnaAssignments
         //====== Constants ===========================================================
         private const int MAX_WIDTH = 1920;
         private const int MAX_HEIGHT = 1080;
-        private const float UseAspectRatio = ((float)MAX_WIDTH) / ((float)MAX_HEIGHT);
+        private const float UseAspectRatio = (float)MAX_WIDTH / MAX_HEIGHT;
 
         //graphics update rate
         private const double UPDATE_PERIOD = 25;
@@ -485,7 +485,7 @@ namespace XnaAssignments
             m_GraphicsManager.ApplyChanges();
 
             m_DrawViewport = new Viewport();
-            m_DrawViewport.X = (int)0; m_DrawViewport.Y = (int)0;
+            m_DrawViewport.X = 0; m_DrawViewport.Y = 0;
             m_DrawViewport.Width = (int)DrawViewWidth;
             m_DrawViewport.Height = (int)DrawViewHeight;
 
@@ -503,15 +503,13 @@ namespace XnaAssignments
             m_BasicEffect.LightingEnabled = false;
 
             Vector2 worldSize = m_WorldMax - m_WorldMin;
-            Matrix view;
             // The view maps the world box onto clip space in three steps. It moves WorldMin to the
             // origin, scales the size to 2 units, then shifts by -1. With min (0,0) and width 100,
             // x=50 maps to 0, the centre of the screen.
             Matrix t = Matrix.CreateTranslation(-m_WorldMin.X, -m_WorldMin.Y, 0);
             Matrix s = Matrix.CreateScale(2.0f / worldSize.X, 2.0f / worldSize.Y, 1);
             Matrix t2 = Matrix.CreateTranslation(-1, -1, 0);
-            view = t * s * t2;
-            m_BasicEffect.View = view;
+            m_BasicEffect.View = t * s * t2;
             m_BasicEffect.World = Matrix.Identity;
             // Projection stays identity because the view already produces clip-space coordinates.
             m_BasicEffect.Projection = Matrix.Identity;
@@ -540,11 +538,10 @@ namespace XnaAssignments
             base.Update(gameTime);
 
             //here we poll the user for input and update the screen
-            TimeSpan t = gameTime.TotalGameTime;
             // Input polling and UpdateWorld run at most once every 25 ms, about 40 times a second,
             // however fast frames come. The time stamp is set before the work, so the period is
             // measured from start to start.
-            if ((t.TotalMilliseconds - m_LastTimeStamp) > UPDATE_PERIOD)
+            if ((gameTime.TotalGameTime.TotalMilliseconds - m_LastTimeStamp) > UPDATE_PERIOD)
             {
                 m_LastTimeStamp = gameTime.TotalGameTime.TotalMilliseconds;
                 UpdateGamePadState();
@@ -712,7 +709,7 @@ namespace XnaAssignments
         private static void InitializeCircle()
         {
             // The steps come out about 9.73 degrees apart, since 360 / 37 = 9.73.
-            float delta = (float)(360.0f / NUM_CIRCLE_POINTS) * (float)(Math.PI / 180.0f);
+            float delta = 360.0f / NUM_CIRCLE_POINTS * (float)(Math.PI / 180.0f);
 
             // There are 39 vertices: the centre, the 37 rim points, and a copy of the first rim
             // point. The copy closes the fan, so 37 triangles cover the full circle.
@@ -720,7 +717,7 @@ namespace XnaAssignments
             mCircleVertices[0].Position = new Vector3(0, 0, 0);
             mCircleVertices[0].Color = Color.Cyan;
             mCircleVertices[0].TextureCoordinate = new Vector2(0.5f, 0.5f);
-            for (int i = 0; i < 37; i++)
+            for (int i = 0; i < NUM_CIRCLE_POINTS; i++)
             {
                 // The rim starts at (0,1), the top, and steps clockwise. It is a unit circle, so
                 // the radius comes only from the scale in DrawCircle.
@@ -731,7 +728,7 @@ namespace XnaAssignments
                 // Texture v is flipped because world y points up while texture rows run downward.
                 mCircleVertices[i + 1].TextureCoordinate = new Vector2((x + 1) * 0.5f, 1.0f - (y + 1) * 0.5f);
             }
-            mCircleVertices[38] = mCircleVertices[1];
+            mCircleVertices[NUM_CIRCLE_POINTS + 1] = mCircleVertices[1];
 
             // The same fan's triangles as a list, (0, i+1, i+2); the rectangle uses the first four.
             mFanIndices = new short[NUM_CIRCLE_POINTS * 3];
@@ -807,14 +804,7 @@ namespace XnaAssignments
                 // 180 range. A direction of (0,-1) gives -90.
                 deg = (float)Math.Acos(v.X);
                 deg *= 180.0f / (float)Math.PI;
-                if (v.X > 0)
-                {
-                    if (v.Y < 0) deg = -deg;
-                }
-                else
-                {
-                    if (v.Y < 0) deg = -deg;
-                }
+                if (v.Y < 0) deg = -deg;
 
                 // Length stretches the unit rectangle along pa to pb. Edge width sets its
                 // thickness across that line, centred on it.
