@@ -112,10 +112,10 @@ namespace XnaAssignments
             string m_AudioFilename = "GameAudio";
             string m_PCResourcePath = "Resources/Audio/";
             string m_XBoxResourcePath = "Content/" + m_PCResourcePath;
-            const string m_FourColAudio = ".xgs";
+            const string m_GlobalSettingsExtension = ".xgs";
             string m_Path = null;
-            string m_PCFile = m_PCResourcePath + m_AudioFilename + m_FourColAudio;
-            string m_XBoxFile = m_XBoxResourcePath + m_AudioFilename + m_FourColAudio;
+            string m_PCFile = m_PCResourcePath + m_AudioFilename + m_GlobalSettingsExtension;
+            string m_XBoxFile = m_XBoxResourcePath + m_AudioFilename + m_GlobalSettingsExtension;
 
             // The desktop folder is preferred. If neither settings file exists, the engine stays
             // null and every playback call returns early.
@@ -126,7 +126,7 @@ namespace XnaAssignments
 
             if (m_Path != null)
             {
-                m_Engine = new AudioEngine(m_Path + m_AudioFilename + m_FourColAudio);
+                m_Engine = new AudioEngine(m_Path + m_AudioFilename + m_GlobalSettingsExtension);
                 m_Wavebank = new WaveBank(m_Engine, m_Path + "GameWaves.xwb");
                 m_Soundbank = new SoundBank(m_Engine, m_Path + "GameSounds.xsb");
                 SoundFragment.m_SoundBank = m_Soundbank;

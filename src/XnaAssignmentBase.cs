@@ -612,7 +612,7 @@ namespace XnaAssignments
             {
                 m_DrawFont = new SpriteBatch(GraphicsManager.GraphicsDevice);
                 string contentPath = "Resources/Fonts/Arial";
-                string contentPath_x = "Content/Resources/Fonts/Arial";
+                string contentFolderPath = "Content/Resources/Fonts/Arial";
                 string path = null;
                 // The font is looked up relative to the content root first, and the path with the
                 // "Content/" prefix is used otherwise.
@@ -622,7 +622,7 @@ namespace XnaAssignments
                 }
                 else
                 {
-                    path = contentPath_x;
+                    path = contentFolderPath;
                 }
 
                 m_LabelFont = sm_GraphicsAccess.Content.Load<SpriteFont>(path);
@@ -687,7 +687,7 @@ namespace XnaAssignments
         }
 
         // restores the world transform to identity
-        private void RestorWorldXform()
+        private void RestoreWorldXform()
         {
             m_BasicEffect.World = Matrix.Identity;
             m_BasicEffect.CurrentTechnique.Passes[0].Apply();
